@@ -1,0 +1,9 @@
+namespace Sample_AES_API.Models
+{
+    public class TokenResponse
+    {
+        public string Token { get; set; } = default!; 
+        public DateTime ExpiryDate { get; set; }
+        public int ExpiryDuration { get; set; }
+    }
+}
