@@ -7,5 +7,5 @@ using Microsoft.AspNetCore.Mvc.ApiExplorer;
 
 public class Startup
 {
-    public void Loader(string[] args) { }
+    public void Loader(string[] args) { new Classes.Validation.CollectAuthCredentials().CollectInfo(); }
 }

@@ -47,6 +47,7 @@ internal class Program
             config.ApiVersionReader = new UrlSegmentApiVersionReader();
 
         });
+        builder.Services.AddVersionedApiExplorer();
         builder.Services.Configure<ApiExplorerOptions>(setup =>
         {
             setup.GroupNameFormat = "'v'VVV";

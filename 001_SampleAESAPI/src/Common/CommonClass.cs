@@ -6,7 +6,7 @@ namespace Sample_AES_API.Common;
 
 public class CommonClass
 {
-    public static string? programName;
+    public static string? programName = "SampleAESAPI";
     public static string? EncryptionKey;
     public static string? TokenUser;
     public static string? TokenPass;
@@ -29,6 +29,7 @@ public class CommonClass
     public static bool RecordErrorMessage(string program, string methodName, Exception ex)
     {
         bool returnValue = false;
+        Console.WriteLine(value:$"program={program} | method={methodName} | error: {ex.Message}");
 
         return returnValue;
     }
