@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Net;
 using System.Text.Json;
-using Microsoft.AspNetCore.Mvc.Testing;
 using Sample_AES_API.Classes.Validation;
 using Sample_AES_API.Common;
 using Xunit;
@@ -9,29 +8,8 @@ using Xunit;
 namespace SampleAESAPI001.Tests;
 
 // Drives program 001 as Program.cs joins it: its Startup.Loader and the appsettings.json beside the program.
-public class ProgramTests : IDisposable
+public class ProgramTests : ProgramClient
 {
-    private readonly WebApplicationFactory<Program> factory = new WebApplicationFactory<Program>();
-    private readonly HttpClient client;
-
-    public ProgramTests()
-    {
-        client = factory.CreateClient();
-    }
-
-    public void Dispose()
-    {
-        factory.Dispose();
-    }
-
-    private async Task<HttpResponseMessage> GetData1(string bearer)
-    {
-        var request = new HttpRequestMessage(HttpMethod.Get, "/api/v1/ShowData/GetData1");
-        if (bearer != null)
-            request.Headers.TryAddWithoutValidation("bearer", bearer);
-        return await client.SendAsync(request);
-    }
-
     private static async Task<string> Detail(HttpResponseMessage response)
     {
         return JsonDocument.Parse(await response.Content.ReadAsStringAsync()).RootElement.GetProperty("detail").GetString()!;

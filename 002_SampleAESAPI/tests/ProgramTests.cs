@@ -1,6 +1,5 @@
 using System.Net;
 using System.Text.Json;
-using Microsoft.AspNetCore.Mvc.Testing;
 using Sample_AES_API.Classes.Validation;
 using Sample_AES_API.Common;
 using Xunit;
@@ -8,29 +7,8 @@ using Xunit;
 namespace SampleAESAPI002.Tests
 {
     // Drives program 002 as Program.cs joins it: its Startup.Loader, appsettings.json and log4net.config.
-    public class ProgramTests : IDisposable
+    public class ProgramTests : ProgramClient
     {
-        private readonly WebApplicationFactory<Program> factory = new WebApplicationFactory<Program>();
-        private readonly HttpClient client;
-
-        public ProgramTests()
-        {
-            client = factory.CreateClient();
-        }
-
-        public void Dispose()
-        {
-            factory.Dispose();
-        }
-
-        private async Task<HttpResponseMessage> GetData1(string bearer)
-        {
-            var request = new HttpRequestMessage(HttpMethod.Get, "/api/v1/ShowData/GetData1");
-            if (bearer != null)
-                request.Headers.TryAddWithoutValidation("bearer", bearer);
-            return await client.SendAsync(request);
-        }
-
         [Fact]
         public async Task Token_IsIssuedForConfiguredPairOnly()
         {
