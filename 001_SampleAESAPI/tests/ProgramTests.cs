@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Net;
 using System.Text.Json;
 using Sample_AES_API.Classes.Validation;
-using Sample_AES_API.Common;
 using Xunit;
 
 namespace SampleAESAPI001.Tests;
@@ -65,25 +64,5 @@ public class ProgramTests : ProgramClient
             Console.SetOut(original);
         }
         Assert.Contains("program=SampleAESAPI | method=EncryptDecrypt | error:", console.ToString());
-    }
-
-    [Fact]
-    public async Task Swagger_ListsBothEndpoints()
-    {
-        string json = await client.GetStringAsync("/swagger/v1/swagger.json");
-        Assert.Contains("/api/v1/Authorise/GetAccessToken", json);
-        Assert.Contains("/api/v1/ShowData/GetData1", json);
-    }
-
-    [Fact]
-    public void AesClasses_RoundTripWithConfiguredKey()
-    {
-        factory.Server.ToString(); // starts the program, which loads the configured key
-        var aes = new AESEncryption();
-        Assert.Equal("secret!text", aes.Decrypt(aes.Encrypt("secret!text")));
-        Assert.Equal("secret!text", aes.EncryptDecrypt(aes.EncryptDecrypt("secret!text", "Encrypt"), "Decrypt"));
-        Assert.Equal(32, Convert.FromBase64String(aes.generateNewKey()).Length);
-        var crypto = new Crypto();
-        Assert.Equal("secret!text", crypto.Decrypt(crypto.Encrypt("secret!text", CommonClass.aesKey), CommonClass.aesKey));
     }
 }

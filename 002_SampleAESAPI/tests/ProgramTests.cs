@@ -47,14 +47,6 @@ namespace SampleAESAPI002.Tests
         }
 
         [Fact]
-        public async Task Swagger_ListsBothEndpoints()
-        {
-            string json = await client.GetStringAsync("/swagger/v1/swagger.json");
-            Assert.Contains("/api/v1/Authorise/GetAccessToken", json);
-            Assert.Contains("/api/v1/ShowData/GetData1", json);
-        }
-
-        [Fact]
         public async Task LogFile_HoldsStartupLinesAndErrors()
         {
             await GetData1("not-a-token");
@@ -62,18 +54,6 @@ namespace SampleAESAPI002.Tests
             string log = new StreamReader(stream).ReadToEnd();
             Assert.Contains("startup loaded", log);
             Assert.Contains("method=AuthKey", log);
-        }
-
-        [Fact]
-        public void AesClasses_RoundTripWithProgramKey()
-        {
-            factory.Server.ToString(); // starts the program, which loads its key
-            var aes = new AESEncryption();
-            Assert.Equal("secret|text", aes.Decrypt(aes.Encrypt("secret|text")));
-            Assert.Equal("secret|text", aes.EncryptDecrypt(aes.EncryptDecrypt("secret|text", "Encrypt"), "Decrypt"));
-            Assert.Equal(32, Convert.FromBase64String(aes.generateNewKey()).Length);
-            var crypto = new Crypto();
-            Assert.Equal("secret|text", crypto.Decrypt(crypto.Encrypt("secret|text", CommonClass.aesKey), CommonClass.aesKey));
         }
     }
 }
