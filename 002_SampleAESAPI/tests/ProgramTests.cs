@@ -34,7 +34,9 @@ namespace SampleAESAPI002.Tests
             Assert.Contains("call methods and do some stuff", await fresh.Content.ReadAsStringAsync());
 
             DateTime issued = DateTime.Now.AddMinutes(-31);
-            string expiredToken = new Crypto().Encrypt(issued.Second + "|" + issued + "|" + CommonClass.TokenUser + "|30", CommonClass.aesKey);
+            string expiredText = issued.Second + "|" + issued + "|" + CommonClass.TokenUser + "|30";
+            string expiredToken = new Crypto().Encrypt(expiredText, CommonClass.aesKey);
+            Assert.NotEqual(expiredToken, new Crypto().Encrypt(expiredText, CommonClass.aesKey));
             var expired = await GetData1(expiredToken);
             Assert.Equal(HttpStatusCode.Unauthorized, expired.StatusCode);
             Assert.Equal("expired Access", await expired.Content.ReadAsStringAsync());

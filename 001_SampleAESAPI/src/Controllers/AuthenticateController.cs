@@ -21,6 +21,10 @@ namespace Sample_AES_API.Controllers
                 }
 
                 string token = ValidateToken.generateAuthToken(username, password);
+                if (string.IsNullOrEmpty(token))
+                {
+                    return Problem("The token could not be created", "Program 000", 500, CommonClass.programName);
+                }
                 
                 TokenResponse tokenResponse = new TokenResponse();
                 tokenResponse.Token = token;

@@ -58,12 +58,13 @@ public class AESEncryption
             }
         }
         
-        //Return Encrypted Data
-        return Convert.ToBase64String(encrypted);
+        //Return Encrypted Data followed by its MAC, so that Decrypt refuses altered data
+        return Convert.ToBase64String(encrypted.Concat(MacOf(key, encrypted)).ToArray());
     }
     public string Decrypt(string encryptedString)
     {
-        byte[] cipherText = Convert.FromBase64String(encryptedString);
+        byte[] sealedText = Convert.FromBase64String(encryptedString);
+        byte[] cipherText = sealedText[..^32];
         var key = Encoding.UTF8.GetBytes(CommonClass.aesKey);
         var iv = Encoding.UTF8.GetBytes(CommonClass.aesIv);
         
@@ -80,6 +81,11 @@ public class AESEncryption
         if(iv == null || iv.Length <= 0)
         {
             throw new ArgumentNullException(nameof(iv));
+        }
+        
+        if(!CryptographicOperations.FixedTimeEquals(MacOf(key, cipherText), sealedText[^32..]))
+        {
+            throw new CryptographicException("The encrypted data was altered");
         }
         
         string plainText = null;
@@ -103,6 +109,10 @@ public class AESEncryption
         }
         
         return plainText;
+    }
+    private static byte[] MacOf(byte[] key, byte[] cipherText)
+    {
+        return HMACSHA256.HashData(HKDF.DeriveKey(HashAlgorithmName.SHA256, key, 32, info: Encoding.UTF8.GetBytes("mac")), cipherText);
     }
     public string EncryptDecrypt(string encryptedString, string Direction){
         try

@@ -22,7 +22,7 @@ public class CollectAuthCredentials
         CommonClass.aesKeysReference = CommonClass.GetAppSetting(CommonClass.TokenUser) ?? string.Empty;
         string[] aesKeysData = CommonClass.aesKeysReference!.Split('|');
         CommonClass.aesKey = aesKeysData[0];
-        CommonClass.aesIv = aesKeysData[1];
+        CommonClass.aesIv = aesKeysData.Length > 1 ? aesKeysData[1] : string.Empty;
 
     }
 }

@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Http;
+using System.Security.Cryptography;
 using System.Text;
 
 namespace Sample_AES_API.Classes.Validation;
@@ -8,19 +9,21 @@ public class Crypto
      public string Encrypt(string stringToEncrypt, string key)
      {
         Crypto2Aes crypto = new Crypto2Aes();
+        byte[] iv = RandomNumberGenerator.GetBytes(16); // a fresh IV for every message, sent before it
         var encBytes = crypto.EncryptStringToBytes(stringToEncrypt, 
                        System.Text.Encoding.UTF8.GetBytes(key), 
-                       System.Text.Encoding.UTF8.GetBytes("kKz8aPyFgdsd3425"));
+                       iv);
                        
-        return Convert.ToBase64String(encBytes);
+        return Convert.ToBase64String(iv.Concat(encBytes).ToArray());
      }
      
      
      public string Decrypt(string encryptedString, string key)
      {
         Crypto2Aes crypto2aes = new Crypto2Aes();
-        return crypto2aes.DecryptStringFromBytes(Convert.FromBase64String(encryptedString),
+        byte[] ivAndCipher = Convert.FromBase64String(encryptedString);
+        return crypto2aes.DecryptStringFromBytes(ivAndCipher[16..],
                        System.Text.Encoding.UTF8.GetBytes(key), 
-                       System.Text.Encoding.UTF8.GetBytes("kKz8aPyFgdsd3425"));
+                       ivAndCipher[..16]);
     }
 }

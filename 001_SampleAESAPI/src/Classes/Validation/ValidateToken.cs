@@ -77,7 +77,7 @@ public class ValidateToken
     ){
         string uid = Guid.NewGuid().ToString();
         string dt = DateTime.Now.AddMinutes(60.0).ToString("yyyyMMddHHmmss");
-        string token = uid + "!" + dt + "+" + password;
+        string token = uid + "!" + dt;
       
         return FetchMyEncryption(username, token, false);
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Security.Cryptography;
 
 
 
@@ -12,12 +13,12 @@ namespace Sample_AES_API.Classes.Validation
             byte[] aesEncryptionByte;
             byte[] aesKey = Convert.FromBase64String(Sample_AES_API.Common.CommonClass.aesKey);
 
-            byte[] aesIv = Convert.FromBase64String(Sample_AES_API.Common.CommonClass.aesIv);
+            byte[] aesIv = RandomNumberGenerator.GetBytes(16); // a fresh IV for every token, sent before it
             Crypto2Aes aesCrypt = new Crypto2Aes();
 
-            aesEncryptionByte = aesCrypt.EncryptStringToBytes(stringToEncrypt, aesKey, aesIv);
+            aesEncryptionByte = aesIv.Concat(aesCrypt.EncryptStringToBytes(stringToEncrypt, aesKey, aesIv)).ToArray();
 
-            return (Convert.ToBase64String(aesEncryptionByte));
+            return (Convert.ToBase64String(aesEncryptionByte.Concat(MacOf(aesKey, aesEncryptionByte)).ToArray())); // the MAC lets Decrypt refuse an altered token
         }
 
         public string Decrypt(string encryptedString, string key)
@@ -29,20 +30,24 @@ namespace Sample_AES_API.Classes.Validation
             string str = Sample_AES_API.Common.CommonClass.aesKey;
             byte[] aesKey = Convert.FromBase64String(str);
 
-            string strIv = Sample_AES_API.Common.CommonClass.aesIv;
-            byte[] aesIv = Convert.FromBase64String(strIv);
-
-
             byte[] secureByte = Convert.FromBase64String(encryptedString);
+            byte[] ivAndCipher = secureByte[..^32];
+            if (!CryptographicOperations.FixedTimeEquals(MacOf(aesKey, ivAndCipher), secureByte[^32..]))
+                throw new CryptographicException("The token was altered");
             Crypto2Aes aesCrypt = new Crypto2Aes();
 
-            decryptedString = aesCrypt.DecryptStringFromBytes(secureByte, aesKey, aesIv);
+            decryptedString = aesCrypt.DecryptStringFromBytes(ivAndCipher[16..], aesKey, ivAndCipher[..16]);
 
 
 
 
 
             return decryptedString;
+        }
+
+        private static byte[] MacOf(byte[] aesKey, byte[] ivAndCipher)
+        {
+            return HMACSHA256.HashData(HKDF.DeriveKey(HashAlgorithmName.SHA256, aesKey, 32, info: System.Text.Encoding.UTF8.GetBytes("mac")), ivAndCipher);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Sample_AES_API.Classes.Validation
                         string ActualValue = h.Value;
                         if((ActualKey != null) && (ActualValue != null))
                         {
-                            if (ActualKey == "bearer")
+                            if (string.Equals(ActualKey, "bearer", StringComparison.OrdinalIgnoreCase))
                             {
                                 resp1 = AuthKey(ActualValue);
                                 return resp1;
