@@ -23,9 +23,8 @@ namespace Sample_AES_API.Common
 
             var builder = WebApplication.CreateBuilder();
             if (builder.Configuration.GetValue<string>(keyname) != null)
-            {   string res = "";
-                res = builder.Configuration.GetValue<string>(keyname);
-                return res;
+            {
+                return builder.Configuration.GetValue<string>(keyname);
             }
 
             return "";

@@ -8,8 +8,7 @@ namespace Sample_AES_API.Classes.Validation
         public string generateNewKey(int keyBitSize = 256) // provide the key size expectation  
         {
             Crypto2Aes aesCrypt = new Crypto2Aes();
-            string str = aesCrypt.CreateKey(keyBitSize);
-            return str;
+            return aesCrypt.CreateKey(keyBitSize);
         }
         public string Encrypt(string stringToEncrypt)
         {

@@ -24,7 +24,7 @@ namespace Sample_AES_API.Classes.Validation
             catch (Exception ex)
             {
 
-                CommonClass.RecordErrorMessage(CommonClass.programName, MethodInfo.GetCurrentMethod().Name.ToString(), ex);
+                CommonClass.RecordErrorMessage(CommonClass.programName, MethodInfo.GetCurrentMethod().Name, ex);
             }
 
             if (CommonClass.aesKey.Length == 0)

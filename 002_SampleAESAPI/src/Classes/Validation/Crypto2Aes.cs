@@ -77,7 +77,6 @@ namespace Sample_AES_API.Classes.Validation
                 aesAlg.KeySize = KeySizeBits;
                 aesAlg.GenerateKey();
                 originalKeyString = Convert.ToBase64String(aesAlg.Key);  // this is your key use this for the encryption process
-                int myKeyValue = aesAlg.KeySize;//use this to verify the correct key was created
             }
             return originalKeyString;
 

@@ -85,7 +85,7 @@ namespace Sample_AES_API.Classes.Validation
             catch (Exception ex)
             {
 
-                CommonClass.RecordErrorMessage(CommonClass.programName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                CommonClass.RecordErrorMessage(CommonClass.programName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
 
 
@@ -110,10 +110,9 @@ namespace Sample_AES_API.Classes.Validation
                 if (authEncryptKey.Length > 0)
                 {
                     System.DateTime currentTime = DateTime.Now;
-                    string currentTth = "";
-                    int currentMinutes = 30;
-                    currentTth = currentTime.Second.ToString() + "|" + currentTime.ToString() + "|" + username + "|" + currentMinutes.ToString();
-                    tokenKey = cryptor.Encrypt(currentTth, authEncryptKey);
+                    int duration = 30;
+                    string tokenText = currentTime.Second.ToString() + "|" + currentTime.ToString() + "|" + username + "|" + duration.ToString();
+                    tokenKey = cryptor.Encrypt(tokenText, authEncryptKey);
 
                 }
 
@@ -121,7 +120,7 @@ namespace Sample_AES_API.Classes.Validation
             catch (Exception ex)
             {
 
-                CommonClass.RecordErrorMessage(CommonClass.programName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                CommonClass.RecordErrorMessage(CommonClass.programName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
             return tokenKey;
         }
@@ -156,7 +155,7 @@ namespace Sample_AES_API.Classes.Validation
             catch (Exception ex)
             {
 
-                CommonClass.RecordErrorMessage(CommonClass.programName, System.Reflection.MethodBase.GetCurrentMethod().Name.ToString(), ex);
+                CommonClass.RecordErrorMessage(CommonClass.programName, System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
 
             return str;
