@@ -21,8 +21,8 @@ namespace Sample_AES_API.Controllers
 
                 if (Resp == 1)
                 {   
-                string resp = "call methods and do some stuff"; 
-                return new JsonResult(resp) { StatusCode = StatusCodes.Status202Accepted };
+                string message = "call methods and do some stuff"; 
+                return new JsonResult(message) { StatusCode = StatusCodes.Status202Accepted };
                 }
                 else if (Resp == 2)
                 {

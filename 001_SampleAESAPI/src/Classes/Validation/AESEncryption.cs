@@ -114,11 +114,11 @@ public class AESEncryption
     {
         return HMACSHA256.HashData(HKDF.DeriveKey(HashAlgorithmName.SHA256, key, 32, info: Encoding.UTF8.GetBytes("mac")), cipherText);
     }
-    public string EncryptDecrypt(string encryptedString, string Direction){
+    public string EncryptDecrypt(string inputString, string Direction){
         try
         {
-            if (Direction.ToLower() == "encrypt") { return Encrypt(encryptedString);
-            } else { return Decrypt(encryptedString); }
+            if (Direction.ToLower() == "encrypt") { return Encrypt(inputString);
+            } else { return Decrypt(inputString); }
         }
         catch(Exception ex)
         {

@@ -84,17 +84,17 @@ public class ValidateToken
 
     public static string FetchMyEncryption(
         string username,
-        string pw,
+        string token,
         bool validate = true
     ){
         AESEncryption sec = new AESEncryption();
 
         if(validate){
             //the token is decrypted back into its components
-            return sec.EncryptDecrypt(pw, "decrypt");
+            return sec.EncryptDecrypt(token, "decrypt");
         }
 
         // encryption
-        return sec.EncryptDecrypt(pw, "encrypt");
+        return sec.EncryptDecrypt(token, "encrypt");
     }
 }

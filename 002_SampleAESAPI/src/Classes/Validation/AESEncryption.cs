@@ -44,9 +44,9 @@ namespace Sample_AES_API.Classes.Validation
             decryptedString = aesCrypt.DecryptStringFromBytes(secureByte, aesKey, aesIv);
             return decryptedString;
         }
-        public string EncryptDecrypt(string encryptedString, string Direction)
+        public string EncryptDecrypt(string inputString, string Direction)
         {
-            string decryptedString = "";
+            string outputString = "";
 
             string str = Sample_AES_API.Common.CommonClass.aesKey;
             byte[] aesKey = Convert.FromBase64String(str);
@@ -55,17 +55,17 @@ namespace Sample_AES_API.Classes.Validation
             Crypto2Aes aesCrypt = new Crypto2Aes();
             if (Direction == "Encrypt")
             {
-                byte[] aesEncryptedString = aesCrypt.EncryptStringToBytes(encryptedString, aesKey, aesIv);
-                decryptedString = Convert.ToBase64String(aesEncryptedString);
+                byte[] aesEncryptedString = aesCrypt.EncryptStringToBytes(inputString, aesKey, aesIv);
+                outputString = Convert.ToBase64String(aesEncryptedString);
             }
             else
             {
-                byte[] secureByte = Convert.FromBase64String(encryptedString);
-                decryptedString = aesCrypt.DecryptStringFromBytes(secureByte, aesKey, aesIv);
+                byte[] secureByte = Convert.FromBase64String(inputString);
+                outputString = aesCrypt.DecryptStringFromBytes(secureByte, aesKey, aesIv);
             }
 
 
-            return decryptedString;
+            return outputString;
         }
 
 
