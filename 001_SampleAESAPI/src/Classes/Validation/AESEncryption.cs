@@ -64,7 +64,7 @@ public class AESEncryption
     public string Decrypt(string encryptedString)
     {
         byte[] sealedText = Convert.FromBase64String(encryptedString);
-        byte[] cipherText = sealedText[..^32];
+        byte[] cipherText = sealedText[..^HMACSHA256.HashSizeInBytes];
         var key = Encoding.UTF8.GetBytes(CommonClass.aesKey);
         var iv = Encoding.UTF8.GetBytes(CommonClass.aesIv);
         
@@ -83,7 +83,7 @@ public class AESEncryption
             throw new ArgumentNullException(nameof(iv));
         }
         
-        if(!CryptographicOperations.FixedTimeEquals(MacOf(key, cipherText), sealedText[^32..]))
+        if(!CryptographicOperations.FixedTimeEquals(MacOf(key, cipherText), sealedText[^HMACSHA256.HashSizeInBytes..]))
         {
             throw new CryptographicException("The encrypted data was altered");
         }
@@ -112,7 +112,7 @@ public class AESEncryption
     }
     private static byte[] MacOf(byte[] key, byte[] cipherText)
     {
-        return HMACSHA256.HashData(HKDF.DeriveKey(HashAlgorithmName.SHA256, key, 32, info: Encoding.UTF8.GetBytes("mac")), cipherText);
+        return HMACSHA256.HashData(HKDF.DeriveKey(HashAlgorithmName.SHA256, key, HMACSHA256.HashSizeInBytes, info: Encoding.UTF8.GetBytes("mac")), cipherText);
     }
     public string EncryptDecrypt(string inputString, string Direction){
         try

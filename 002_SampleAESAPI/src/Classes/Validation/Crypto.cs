@@ -31,8 +31,8 @@ namespace Sample_AES_API.Classes.Validation
             byte[] aesKey = Convert.FromBase64String(str);
 
             byte[] secureByte = Convert.FromBase64String(encryptedString);
-            byte[] ivAndCipher = secureByte[..^32];
-            if (!CryptographicOperations.FixedTimeEquals(MacOf(aesKey, ivAndCipher), secureByte[^32..]))
+            byte[] ivAndCipher = secureByte[..^HMACSHA256.HashSizeInBytes];
+            if (!CryptographicOperations.FixedTimeEquals(MacOf(aesKey, ivAndCipher), secureByte[^HMACSHA256.HashSizeInBytes..]))
                 throw new CryptographicException("The token was altered");
             Crypto2Aes aesCrypt = new Crypto2Aes();
 
@@ -47,7 +47,7 @@ namespace Sample_AES_API.Classes.Validation
 
         private static byte[] MacOf(byte[] aesKey, byte[] ivAndCipher)
         {
-            return HMACSHA256.HashData(HKDF.DeriveKey(HashAlgorithmName.SHA256, aesKey, 32, info: System.Text.Encoding.UTF8.GetBytes("mac")), ivAndCipher);
+            return HMACSHA256.HashData(HKDF.DeriveKey(HashAlgorithmName.SHA256, aesKey, HMACSHA256.HashSizeInBytes, info: System.Text.Encoding.UTF8.GetBytes("mac")), ivAndCipher);
         }
     }
 }
